@@ -1,0 +1,88 @@
+// The start: loads the first scene and runs frames, taking commands from standard input, one a line.
+//   wait N | key K[+K...] [N] | click X Y [N] [B] | mouse X Y | axis NAME V [N] | touch X Y [N] | show [PREFIX] | # comment
+// Options: --platform Android|IPhonePlayer (default: a desktop player), --prefs FILE (the PlayerPrefs file).
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        PlayerPrefs.file = "playerprefs.txt";
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            if (args[i] == "--platform") Application.platform = Enum.Parse<RuntimePlatform>(args[i + 1]);
+            else if (args[i] == "--prefs") PlayerPrefs.file = args[i + 1];
+            else { Console.Error.WriteLine("unknown option " + args[i]); return 2; }
+        }
+        Scenes.Register();
+        Host.LoadNow("rogo");
+        string line;
+        while ((line = Console.ReadLine()) != null) Command(line);
+        return 0;
+    }
+
+    static void Frames(int n) { for (int i = 0; i < n; i++) Host.Frame(); }
+
+    static int Arg(string[] w, int i, int d) { return w.Length > i ? int.Parse(w[i]) : d; }
+
+    public static void Command(string line)
+    {
+        string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0 || w[0].StartsWith("#")) return;
+        switch (w[0])
+        {
+            case "wait":
+                Frames(Arg(w, 1, 1));
+                break;
+            case "key":
+                foreach (string k in w[1].Split('+')) Input.heldKeys.Add(Enum.Parse<KeyCode>(k));
+                Frames(Arg(w, 2, 1));
+                Input.heldKeys.Clear();
+                break;
+            case "click":
+                Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0f);
+                int b = Arg(w, 4, 0);
+                Input.heldButtons[b] = true;
+                Frames(Arg(w, 3, 1));
+                Input.heldButtons[b] = false;
+                break;
+            case "mouse":
+                Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0f);
+                break;
+            case "axis":
+                Input.axes[w[1]] = float.Parse(w[2], CultureInfo.InvariantCulture);
+                Frames(Arg(w, 3, 1));
+                Input.axes.Remove(w[1]);
+                break;
+            case "touch":
+                Input.touches = new[] { new Touch { position = new Vector2(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)) } };
+                Frames(Arg(w, 3, 1));
+                Input.touches = new Touch[0];
+                break;
+            case "show":
+                string prefix = w.Length > 1 ? w[1] : "";
+                foreach (GameObject g in Host.objects.ToList())
+                    if (g.activeInHierarchy && g.name.StartsWith(prefix)) Console.WriteLine(Describe(g));
+                break;
+            default:
+                Console.Error.WriteLine("unknown command: " + line);
+                break;
+        }
+    }
+
+    // name, position in game px, sprite, enabled and size of its SpriteRenderer, its text
+    static string Describe(GameObject g)
+    {
+        Vector3 p = g.transform.position;
+        string s = string.Format(CultureInfo.InvariantCulture, "  {0} ({1:0.#}, {2:0.#})", g.name, p.x * 100 + 120, p.y * 100 + 200);
+        var sr = g.GetComponent<SpriteRenderer>();
+        if (sr != null) s += " sprite " + (sr.sprite ? sr.sprite.name : "-") + (sr.enabled ? "" : " (hidden)") + " size " + sr.size + " color " + sr.color;
+        var tx = g.GetComponent<Text>();
+        if (tx != null) s += " text \"" + tx.text.Replace("\n", "\\n") + "\"";
+        return s;
+    }
+}
