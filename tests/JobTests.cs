@@ -204,6 +204,7 @@ public class JobTests
     public void Clear_BeatingTheBossSavesTheNextStageAndGoesToReady()
     {
         Play.Game(2);
+        Game_FinishJudge.filen = 2;
         Game_FieldScrl.scry = Game_StageInit.fldh * 24 - 400 - 2;
         Play.Frames(12);
         Game_EnemyCtrl boss = Named("Game_Enemy(Clone)").Select(g => g.GetComponent<Game_EnemyCtrl>()).Single(e => e.GetNum() == 15);
@@ -211,7 +212,8 @@ public class JobTests
         for (int i = 0; i < 600 && Host.scene == "game"; i++) Play.Frames(1);
         Assert.Equal("ready", Host.scene);
         Assert.Equal(3, Game_FinishJudge.stage);
-        Assert.Equal(3, PlayerPrefs.GetInt("File_0_Stage", -1));
+        Assert.Equal(3, PlayerPrefs.GetInt("File_2_Stage", -1));
+        Assert.Equal(0, PlayerPrefs.GetInt("File_2_Endinged", -1));
     }
 
     [Fact]
