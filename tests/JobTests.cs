@@ -183,7 +183,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Stage_ScrollsLaysEnemiesAndThePlayerMovesShootsAndBombs()
+    public void Stage_ScrollsLaysEnemiesThePlayerMovesShootsTakesItemsIsHitAndBombs()
     {
         Play.Game(0);
         var first = Game_StageInit.flden;
@@ -194,9 +194,22 @@ public class JobTests
         while (Game_FieldScrl.scry < first[0, 0]) Play.Frames(1);
         Play.Frames(1);
         Assert.Contains(Named("Game_Enemy(Clone)"), g => g.GetComponent<Game_EnemyCtrl>().GetNum() == first[0, 3]);
-        Play.Find<Game_EnemyBorn>("EnemyParent").EnemyBorn(-1, 19, 120, 300, null, new float[] { 0, 36, 0 });
+        // a shot that hits an enemy kills it, an item is taken, an enemy shot that hits 1P costs a life
+        var born = Play.Find<Game_EnemyBorn>("EnemyParent");
+        Vector2 me = Play.Find<Game_MyCtrl>("My_1P(Clone)").GetPos();
+        born.EnemyBorn(-1, 0, me.x, me.y + 60, null, new float[2]);
+        GameObject target = Host.objects.Last();
+        Play.Run("key X 20");
+        Assert.False(target);
+        born.EnemyBorn(-1, 14, me.x, me.y + 20, null, new float[] { 1, 36 });
+        Play.Frames(15);
+        Assert.Equal(4, Game_FinishJudge.myblaster[0]);
+        born.EnemyBorn(-1, 19, me.x, me.y + 30, null, new float[] { 0, 36, 2 });
+        Play.Frames(60);
+        Assert.Equal(6, Game_FinishJudge.mylife[0]);
+        born.EnemyBorn(-1, 19, 120, 300, null, new float[] { 0, 36, 0 });
         Play.Run("key Z\nwait 30");
-        Assert.Equal(2, Game_FinishJudge.myblaster[0]);
+        Assert.Equal(3, Game_FinishJudge.myblaster[0]);
         Assert.DoesNotContain(Named("Game_Enemy(Clone)"), g => g.GetComponent<Game_EnemyCtrl>().GetNum() == 19);
     }
 

@@ -41,7 +41,6 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue) { return Data().TryGetValue(key, out int v) ? v : defaultValue; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static void SetInt(string key, int value) { Data()[key] = value; }
         public static bool HasKey(string key) { return Data().ContainsKey(key); }
         public static void DeleteKey(string key) { Data().Remove(key); }
