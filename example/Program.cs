@@ -29,6 +29,12 @@ public static class Program
 
     static int Arg(string[] w, int i, int d) { return w.Length > i ? int.Parse(w[i]) : d; }
 
+    // The screen point (X, Y) px given as the command's first two words.
+    static Vector2 Point(string[] w)
+    {
+        return new Vector2(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
+    }
+
     public static void Command(string line)
     {
         string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
@@ -44,14 +50,14 @@ public static class Program
                 Input.heldKeys.Clear();
                 break;
             case "click":
-                Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0f);
+                Input.mousePosition = Point(w);
                 int b = Arg(w, 4, 0);
                 Input.heldButtons[b] = true;
                 Frames(Arg(w, 3, 1));
                 Input.heldButtons[b] = false;
                 break;
             case "mouse":
-                Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0f);
+                Input.mousePosition = Point(w);
                 break;
             case "axis":
                 Input.axes[w[1]] = float.Parse(w[2], CultureInfo.InvariantCulture);
@@ -59,7 +65,7 @@ public static class Program
                 Input.axes.Remove(w[1]);
                 break;
             case "touch":
-                Input.touches = new[] { new Touch { position = new Vector2(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)) } };
+                Input.touches = new[] { new Touch { position = Point(w) } };
                 Frames(Arg(w, 3, 1));
                 Input.touches = new Touch[0];
                 break;
