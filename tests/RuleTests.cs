@@ -105,6 +105,20 @@ public class RuleTests : IDisposable
         Assert.True(memo == null);
     }
 
+    [Theory]
+    [InlineData(13, 3)]   // the Memo loses a level-1 shot's whole life, 3
+    [InlineData(15, 2)]   // the boss only 2 (ボスに対しては２減らす)
+    public void Hit_AShotTakesItsLifeButOnly2FromTheBoss(int type, int loss)
+    {
+        Play.Game(8);
+        Game_EnemyCtrl e = Spawn(type, 120, 300);
+        Play.Frames(1);
+        int life = e.GetLife();
+        Spawn(16, 120, e.GetPos().y - 40, 1);
+        Until(() => e.GetLife() < life, 20);
+        Assert.Equal(life - loss, e.GetLife());
+    }
+
     // ---- 2. the play loop
 
     [Fact]

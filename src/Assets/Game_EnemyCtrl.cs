@@ -2829,7 +2829,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
                                     if(!endie) {
                                         if(!(enC.GetNum() == 18 && enmutd_bl > 0)) {
                                             //ボスに対しては２減らす
-                                            if(enC.GetNum() == 15) {
+                                            if(enn == 15) {
                                                 DamageEnemy(enC, bk, 2);
                                             }
                                             else {
