@@ -1,5 +1,5 @@
 // The start: loads the first scene and runs frames, taking commands from standard input, one a line.
-//   wait N | key K[+K...] [N] | click X Y [N] [B] | mouse X Y | axis NAME V [N] | touch X Y [N] | show [PREFIX] | # comment
+//   wait N | key K[+K...] [N] | click X Y [N] [B] | mouse X Y | axis NAME V [N] | touch X Y [X Y ...] [N] | show [PREFIX] | # comment
 // Options: --platform Android|IPhonePlayer (default: a desktop player), --prefs FILE (the PlayerPrefs file).
 using System;
 using System.Globalization;
@@ -29,10 +29,10 @@ public static class Program
 
     static int Arg(string[] w, int i, int d) { return w.Length > i ? int.Parse(w[i]) : d; }
 
-    // The screen point (X, Y) px given as the command's first two words.
-    static Vector2 Point(string[] w)
+    // The screen point (X, Y) px given as the command's words i and i + 1.
+    static Vector2 Point(string[] w, int i = 1)
     {
-        return new Vector2(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
+        return new Vector2(float.Parse(w[i], CultureInfo.InvariantCulture), float.Parse(w[i + 1], CultureInfo.InvariantCulture));
     }
 
     public static void Command(string line)
@@ -45,9 +45,13 @@ public static class Program
                 Frames(Arg(w, 1, 1));
                 break;
             case "key":
-                foreach (string k in w[1].Split('+')) Input.heldKeys.Add(Enum.Parse<KeyCode>(k));
+                // Mouse0-2 hold that mouse button where the mouse is.
+                foreach (string k in w[1].Split('+'))
+                    if (k.StartsWith("Mouse")) Input.heldButtons[int.Parse(k.Substring(5))] = true;
+                    else Input.heldKeys.Add(Enum.Parse<KeyCode>(k));
                 Frames(Arg(w, 2, 1));
                 Input.heldKeys.Clear();
+                Array.Clear(Input.heldButtons);
                 break;
             case "click":
                 Input.mousePosition = Point(w);
@@ -65,8 +69,9 @@ public static class Program
                 Input.axes.Remove(w[1]);
                 break;
             case "touch":
-                Input.touches = new[] { new Touch { position = Point(w) } };
-                Frames(Arg(w, 3, 1));
+                // touches held together: X Y pairs, then N when the count of numbers is odd
+                Input.touches = Enumerable.Range(0, (w.Length - 1) / 2).Select(i => new Touch { position = Point(w, 1 + 2 * i) }).ToArray();
+                Frames(w.Length % 2 == 0 ? int.Parse(w[w.Length - 1]) : 1);
                 Input.touches = new Touch[0];
                 break;
             case "show":

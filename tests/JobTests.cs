@@ -119,6 +119,7 @@ public class JobTests
         Play.Start("titlesel");
         Play.Run("wait 1\n" + Click(1) + "\n" + Click(1) + "\n" + Click(3) + "\n" + Click(4) + "\n" + Click(8));
         Assert.Equal(3, PlayerPrefs.GetInt("BGMVolume", -1));
+        Assert.Contains("volume bgm_00 0.75", Play.log.ToString());   // the playing music at once
         Assert.Equal(0, PlayerPrefs.GetInt("SEVolume", -1));
         Assert.NotNull(GameObject.Find("Menu_Option_P"));
     }
@@ -281,11 +282,10 @@ public class JobTests
         Play.Start("titlesel", RuntimePlatform.Android);
         Play.Run("wait 1\ntouch 120 " + Scenes.ButtonY(0) + "\nwait 1");
         Assert.NotNull(GameObject.Find("Menu_File"));
-        Play.Game(0);
-        Application.platform = RuntimePlatform.Android;
-        Play.Run("touch 200 300 60");
+        Play.Game(0, platform: RuntimePlatform.Android);
+        // a thumb on the shot button, a finger steering on the field, in the same frames
+        Play.Run("touch 40 20 200 300 60");
         Assert.Equal(new Vector2(200, 300), Play.Find<Game_MyCtrl>("My_1P(Clone)").GetPos());
-        Play.Run("touch 40 20 1");
         Assert.Contains(Named("Game_Enemy(Clone)"), g => g.GetComponent<Game_EnemyCtrl>().GetNum() == 16);
     }
 }

@@ -42,8 +42,8 @@ static class Play
 
     public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
-    // A 1P or 2P game of that stage, set up as the title menu leaves it, in play.
-    public static void Game(int stage, bool dual = false)
+    // A 1P or 2P game of that stage on that platform, set up as the title menu leaves it, in play.
+    public static void Game(int stage, bool dual = false, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
     {
         Game_FinishJudge.stage = stage;
         Game_FinishJudge.endinged = false;
@@ -57,7 +57,7 @@ static class Play
             Game_FinishJudge.myblaster[i] = 3;
             Game_FinishJudge.mylevel[i] = 0;
         }
-        Start("game");
+        Start("game", platform);
         Frames(30);
         Assert.Equal(1, Game_FinishJudge.gamef);
     }

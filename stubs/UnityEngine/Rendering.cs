@@ -53,8 +53,23 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
+        AudioClip _clip;
+        float _volume = 1f;
+        // As in Unity, a new clip stops what was playing.
+        public AudioClip clip
+        {
+            get { return _clip; }
+            set { if (value != _clip) isPlaying = false; _clip = value; }
+        }
+        public float volume
+        {
+            get { return _volume; }
+            set
+            {
+                if (isPlaying && value != _volume) Host.Print(string.Format(CultureInfo.InvariantCulture, "volume {0} {1}", _clip?.name, value));
+                _volume = value;
+            }
+        }
         public bool loop { get; set; }
         public bool isPlaying { get; private set; }
 
