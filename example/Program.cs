@@ -48,7 +48,8 @@ public static class Program
                 // Mouse0-2 hold that mouse button where the mouse is.
                 foreach (string k in w[1].Split('+'))
                     if (k.StartsWith("Mouse")) Input.heldButtons[int.Parse(k.Substring(5))] = true;
-                    else Input.heldKeys.Add(Enum.Parse<KeyCode>(k));
+                    else if (Enum.TryParse(k, out KeyCode kc)) Input.heldKeys.Add(kc);
+                    else Console.Error.WriteLine("unknown key: " + k);
                 Frames(Arg(w, 2, 1));
                 Input.heldKeys.Clear();
                 Array.Clear(Input.heldButtons);

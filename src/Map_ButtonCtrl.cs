@@ -94,6 +94,7 @@ public class Map_ButtonCtrl : MonoBehaviour
     }
     void ChangeBG(int stage)
     {
+        GameObject.Find("backg").GetComponent<SpriteRenderer>().sprite = backChr[stage % 8];
         if (stage < 8)
         {
             GameObject.Find("T_Title_0").GetComponent<Text>().text = "ステージ" + (stage+1).ToString();

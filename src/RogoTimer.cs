@@ -29,6 +29,7 @@ public class RogoTimer : MonoBehaviour
         }
         else if (rogocnt == 240)
         {
+            DontDestroyOnLoad(GameObject.Find("SoundManager"));
             SceneManager.LoadScene("title");
         }
     }

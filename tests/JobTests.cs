@@ -23,8 +23,10 @@ public class JobTests
         Assert.True(FadeChange.isFadeIn);
         Play.Frames(237);
         Assert.Equal("rogo", Host.scene);
-        Play.Frames(1);
+        Play.Frames(2);
         Assert.Equal("title", Host.scene);
+        string log = Play.log.ToString();   // the title music plays on from the logo
+        Assert.Equal(log.IndexOf("play bgm_00"), log.LastIndexOf("play bgm_00"));
     }
 
     [Theory]
@@ -167,7 +169,7 @@ public class JobTests
         Play.Run("wait 1\nkey UpArrow 47");
         Assert.True(Play.Find<SpriteRenderer>("SelectCircle").enabled);
         Assert.Equal(1.38f, Play.Find<Transform>("SelectCircle").position.y, 2);
-        Play.Run("key Return\nwait 1");
+        Play.Run("key Shift\nkey Return\nwait 1");   // a key name that is not one is passed over
         Assert.NotNull(GameObject.Find("Menu_Player"));
     }
 
@@ -212,6 +214,9 @@ public class JobTests
         Play.Run("key Z\nwait 30");
         Assert.Equal(3, Game_FinishJudge.myblaster[0]);
         Assert.DoesNotContain(Named("Game_Enemy(Clone)"), g => g.GetComponent<Game_EnemyCtrl>().GetNum() == 19);
+        // a touch moves 1P as the mouse does, and it stays where the touch ended
+        Play.Run("mouse 60 200\ntouch 100 300 60\nwait 60");
+        Assert.Equal(new Vector2(100, 300), Play.Find<Game_MyCtrl>("My_1P(Clone)").GetPos());
     }
 
     [Fact]
@@ -253,6 +258,7 @@ public class JobTests
         Assert.Equal("ステージ1", Text("T_Title_0"));
         Play.Run(Click(0) + "\n" + Click(0));
         Assert.Equal("ステージ7EX", Text("T_Title_0"));
+        Assert.Equal("map_6", Sprite("backg"));
         Assert.Equal(14, Game_FinishJudge.stage);
         Play.Run(Click(2) + "\nwait 45");
         Assert.Equal("ready", Host.scene);
@@ -264,8 +270,8 @@ public class JobTests
         Play.Start("staff");
         Play.Run("wait 120");
         Assert.Equal("スタッフ", Text("Talk_Lines"));
-        Play.Run("key Space 2000");
-        Assert.DoesNotContain("おしまい", Text("Talk_Lines"));
+        Play.Run("key Space 1980");
+        Assert.DoesNotContain("お\u3000し", Text("Talk_Lines"));
         Play.Run("key Space 60");
         Assert.Equal("デュアルマンネン\nお\u3000し\u3000ま\u3000い", Text("Talk_Lines"));
         Assert.Contains("text Talk_Lines: 製作・著作", Play.log.ToString());

@@ -137,6 +137,10 @@ public class RuleTests : IDisposable
         Assert.False(Game_FinishJudge.pausef);
         Play.Frames(8);
         Assert.True(Game_FieldScrl.scry > scry);
+        // the warning waits out a pause, as the scroll to the boss does
+        Play.Find<Game_PauseDraw>("Pause").StartWarning();
+        Play.Run("key Return\nwait 300\nkey Return\nwait 1");
+        Assert.True(Play.Find<SpriteRenderer>("Pause").enabled);
     }
 
     [Fact]
@@ -307,6 +311,30 @@ public class RuleTests : IDisposable
         var expect = what == "enemies" ? new[] { true, true, true, true, true }
             : what == "shots" ? new[] { false, false, true, false, false } : new[] { false, true, false, false, false };
         Assert.Equal(expect, gone);
+    }
+
+    [Theory]
+    [InlineData(40, 1)]     // 1P is at x 64: near its height an Akaen turns toward it (自機側へ旋回)
+    [InlineData(200, -1)]
+    public void Akaen_TurnsTowardThePlayer(float x, int side)
+    {
+        Play.Game(0);
+        Game_EnemyCtrl e = Spawn(3, x, 404);
+        Until(() => e.GetCVec().x != 0, 200);
+        Assert.Equal(side, Math.Sign(e.GetCVec().x));
+    }
+
+    [Fact]
+    public void Shuniku_GoesDownWithTheScrollOnlyWhileItScrolls()
+    {
+        Play.Game(0);
+        Game_EnemyCtrl e = Spawn(4, 120, 300);
+        Play.Frames(40);
+        float y = e.GetPos().y;
+        Assert.True(y < 300);
+        Game_FieldScrl.scry = Game_StageInit.fldh * 24 - 400;
+        Play.Frames(40);
+        Assert.Equal(y, e.GetPos().y);
     }
 
     // Every type the game makes, in each variant it asks ChrPreset for, acts for hundreds of frames.

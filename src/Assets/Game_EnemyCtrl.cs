@@ -487,10 +487,10 @@ public class Game_EnemyCtrl : MonoBehaviour {
                     if(entarg >= 0) {
                         if(ena[0] * (eny - 200) > ena[0] * (bgFJ.myMC[entarg].GetPos().y - 200) - 48) {
                             if(ena[0] * (enx - 120) > ena[0] * (bgFJ.myMC[entarg].GetPos().x - 120)) {
-                                ena[1] = 2;
+                                ena[1] = 1;
                             }
                             else {
-                                ena[1] = 1;
+                                ena[1] = 2;
                             }
                         }
                     }
@@ -594,7 +594,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
 
         if(!endie) {
             //スクロールに追従
-            if(Game_FieldScrl.scrywc == 3) {
+            if(Game_FieldScrl.scrywc == 3 && Game_FieldScrl.scry < Game_StageInit.fldh * 24 - 400) {
                 encvy = -1;
             }
             else {

@@ -36,6 +36,7 @@ namespace UnityEngine
             lastKeys.UnionWith(heldKeys);
             heldButtons.CopyTo(lastButtons, 0);
             lastTouched = touches.Length > 0;
+            if (lastTouched) mouse = touches[0].position; // the mouse stays where the touch ended
         }
 
         internal static void Clear()

@@ -19,7 +19,7 @@ public class Game_PauseDraw : MonoBehaviour
 
     void Update()
     {
-        if (warnc > 0) warnc--;
+        if (warnc > 0 && !Game_FinishJudge.pausef) warnc--;
         anit++; if (anit >= 12) anit -= 12;
         if (Game_FinishJudge.pausef)
         {
