@@ -23,8 +23,9 @@ public class JobTests
         Assert.True(FadeChange.isFadeIn);
         Play.Frames(237);
         Assert.Equal("rogo", Host.scene);
-        Play.Frames(2);
+        Play.Frames(1);
         Assert.Equal("title", Host.scene);
+        Play.Frames(1);
         string log = Play.log.ToString();   // the title music plays on from the logo
         Assert.Equal(log.IndexOf("play bgm_00"), log.LastIndexOf("play bgm_00"));
     }
