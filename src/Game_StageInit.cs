@@ -97,14 +97,14 @@ public class Game_StageInit : MonoBehaviour
         int i, j;
         bgm = stage % 8 + 1;
         bpal = stage % 8;
-        csvCB.CSVRead("Stages/f" + Mathf.CeilToInt(stage % 8));
+        csvCB.CSVRead("Stages/f" + (stage % 8));
         fldw = int.Parse(csvCB.csvDatas[0][1]);
         fldh = int.Parse(csvCB.csvDatas[0][2]);
         for (i = 0; i < fldh; i++)
             for (j = 0; j < fldw; j++)
                 fld[(fldh - 1 - i) * fldw + j] = int.Parse(csvCB.csvDatas[i + 1][j * 3 + 1]);
         if (stage % 8 == 0) fld[46 * fldw + 6] += Random.Range(0, 4);
-        csvCB.CSVRead("Stages/o" + Mathf.CeilToInt(stage % 8));
+        csvCB.CSVRead("Stages/o" + (stage % 8));
         fldenc = csvCB.csvDatas.Count;
         for (i = 0; i < fldenc; i++)
         {

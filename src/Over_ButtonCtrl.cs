@@ -21,11 +21,11 @@ public class Over_ButtonCtrl : MonoBehaviour
         GetComponent<SpriteRenderer>().sprite = backChr[Game_FinishJudge.stage % 8];
         if (Game_FinishJudge.stage < 8)
         {
-            GameObject.Find(("Fade_Gray")).GetComponent<SpriteRenderer>().color = new Color(0.5019608f, 0.5019608f, 0.5019608f, 0.6666667f);
+            GameObject.Find("Fade_Gray").GetComponent<SpriteRenderer>().color = new Color(0.5019608f, 0.5019608f, 0.5019608f, 0.6666667f);
         }
         else
         {
-            GameObject.Find(("Fade_Gray")).GetComponent<SpriteRenderer>().color = new Color(1f, 0.5019608f, 0f, 0.6666667f);
+            GameObject.Find("Fade_Gray").GetComponent<SpriteRenderer>().color = new Color(1f, 0.5019608f, 0f, 0.6666667f);
         }
 
         mainBGP = GameObject.Find("BGParent").GetComponent<BGParent>();
@@ -39,8 +39,6 @@ public class Over_ButtonCtrl : MonoBehaviour
         pbn = -1;
         pbc = 46; //暗転加味
         csvCB.CSVRead("Stages/f" + (Game_FinishJudge.stage % 8).ToString());
-        int stageWidth = int.Parse(csvCB.csvDatas[0][1]);
-        int stageHeight = int.Parse(csvCB.csvDatas[0][2]);
         mainBGP.ChangeScr(10, 17, Game_FinishJudge.stage % 8);
         for (int j = 0; j < 17; j++)
         {

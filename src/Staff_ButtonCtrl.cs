@@ -66,15 +66,14 @@ public class Staff_ButtonCtrl : MonoBehaviour
 
         endf = false;
         csvCB.CSVRead("Stages/title");
-        int i_;
         int stageWidth = int.Parse(csvCB.csvDatas[0][1]);
         int stageHeight = int.Parse(csvCB.csvDatas[0][2]);
         mainBGP.ChangeScr(stageWidth, stageHeight + 17, 0);
         for (int j = 0; j < stageHeight + 17; j++)
         {
-            for (i_ = 0; i_ < stageWidth; i_++)
+            for (int i = 0; i < stageWidth; i++)
             {
-                mainBGP.SetChip(i_, j, int.Parse(csvCB.csvDatas[(stageHeight - 1) - j % stageHeight + 1][i_ * 3 + 1]), 1f, 1f, 1f);
+                mainBGP.SetChip(i, j, int.Parse(csvCB.csvDatas[(stageHeight - 1) - j % stageHeight + 1][i * 3 + 1]), 1f, 1f, 1f);
             }
         }
         mainBGP.PrioBG(20);

@@ -100,7 +100,7 @@ public class TitleSel_ButtonCtrl : MonoBehaviour {
                 if(grc==1800) {
                     soundM.sePlay(17,0.375f*Title_ButtonCtrl.sevol);
                 }
-                grapSR.sprite=grapChr[Mathf.FloorToInt((grc-1800)/4)%4+1];
+                grapSR.sprite=grapChr[(grc-1800)/4%4+1];
             }
         }else{
             if(grc>0) {

@@ -45,17 +45,17 @@ public class Game_FieldScrl : MonoBehaviour
 			if (Game_FieldScrl.scrywc >= 4)
 			{
 				Game_FieldScrl.scrywc = 0;
-				if ((float)Game_FieldScrl.scry < (float)Game_StageInit.fldh * 24f - 400f)
+				if (Game_FieldScrl.scry < Game_StageInit.fldh * 24f - 400f)
 				{
 					Game_FieldScrl.scry++;
 					if (!Game_FinishJudge.missf)
 					{
-						if ((float)Game_FieldScrl.scry == (float)Game_StageInit.fldh * 24f - 400f - 60f)
+						if (Game_FieldScrl.scry == Game_StageInit.fldh * 24f - 400f - 60f)
 						{
 							this.ptPD.StartWarning();
 							this.enpEB.DestroyMemos();
 						}
-						if ((float)Game_FieldScrl.scry == (float)Game_StageInit.fldh * 24f - 400f)
+						if (Game_FieldScrl.scry == Game_StageInit.fldh * 24f - 400f)
 						{
 							this.enpEB.EnemyBorn(-1, 15, 120f, 400f, null, new float[1]);
 						}
@@ -65,17 +65,17 @@ public class Game_FieldScrl : MonoBehaviour
 						if (Game_StageInit.flden[i, 0] == Game_FieldScrl.scry && !Game_StageInit.fldenf[i])
 						{
 							Game_StageInit.fldenf[i] = true;
-							this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 3], (float)Game_StageInit.flden[i, 1] * 12f, (float)Game_StageInit.flden[i, 2] * 12f - 4f, null, new float[]
+							this.enpEB.EnemyBorn(i, Game_StageInit.flden[i, 3], Game_StageInit.flden[i, 1] * 12f, Game_StageInit.flden[i, 2] * 12f - 4f, null, new float[]
 							{
-								(float)Game_StageInit.flden[i, 4],
-								(float)Game_StageInit.flden[i, 5]
+								Game_StageInit.flden[i, 4],
+								Game_StageInit.flden[i, 5]
 							});
 						}
 					}
 				}
 			}
 		}
-		base.GetComponent<BGParent>().OfsBG(new Vector3(-1.1999999f, ((float)(-(float)Game_FieldScrl.scry) - 200f) * 0.01f, 0f));
-		this.backTR.position = new Vector3(-1.1999999f, ((float)(-(float)(Game_FieldScrl.scry % 24)) - 200f) * 0.01f, 0f);
+		GetComponent<BGParent>().OfsBG(new Vector3(-120 * 0.01f, (-Game_FieldScrl.scry - 200f) * 0.01f, 0f));
+		this.backTR.position = new Vector3(-120 * 0.01f, (-(Game_FieldScrl.scry % 24) - 200f) * 0.01f, 0f);
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -82,13 +81,13 @@ public class Game_FinishJudge : MonoBehaviour
 		this.dfitemSR[1] = GameObject.Find("IPowerB_M").GetComponent<SpriteRenderer>();
 		if (Game_FinishJudge.mychara[0] >= 0 && Game_FinishJudge.mylife[0] > 0)
 		{
-			UnityEngine.Object.Instantiate(Resources.Load("Prefabs/My_1P") as GameObject);
+			Instantiate(Resources.Load("Prefabs/My_1P") as GameObject);
 			this.myMC[0] = GameObject.Find("My_1P(Clone)").GetComponent<Game_MyCtrl>();
 			this.myMC[0].SetID(0);
 		}
 		if (Game_FinishJudge.mychara[1] >= 0 && Game_FinishJudge.mylife[1] > 0)
 		{
-			UnityEngine.Object.Instantiate(Resources.Load("Prefabs/My_2P") as GameObject);
+			Instantiate(Resources.Load("Prefabs/My_2P") as GameObject);
 			this.myMC[1] = GameObject.Find("My_2P(Clone)").GetComponent<Game_MyCtrl>();
 			this.myMC[1].SetID(1);
 		}
@@ -136,10 +135,9 @@ public class Game_FinishJudge : MonoBehaviour
 								Game_FinishJudge.mylife[(i + 1) % 2]--;
 								this.DrawGuage((i + 1) % 2);
 							}
-							Game_MyCtrl game_MyCtrl = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/My_" + (i + 1) + "P") as GameObject).GetComponent<Game_MyCtrl>();
-							this.myMC[i] = game_MyCtrl;
-							game_MyCtrl.SetID(i);
-							game_MyCtrl.ResetStatus();
+							this.myMC[i] = Instantiate(Resources.Load("Prefabs/My_" + (i + 1) + "P") as GameObject).GetComponent<Game_MyCtrl>();
+							this.myMC[i].SetID(i);
+							this.myMC[i].ResetStatus();
 							this.DrawGuage(i);
 							this.DrawGuage(i + 2);
 						}
@@ -174,11 +172,11 @@ public class Game_FinishJudge : MonoBehaviour
 				}
 				else if (Game_FinishJudge.iflashc % 40 < 20)
 				{
-					this.dfitemSR[0].color = new Color((float)(Game_FinishJudge.iflashc % 40) / 20f * 0.75f + 0.25f, (float)(Game_FinishJudge.iflashc % 40) / 20f * 0.75f + 0.25f, (float)(Game_FinishJudge.iflashc % 40) / 20f * 0.75f + 0.25f, 1f);
+					this.dfitemSR[0].color = new Color((Game_FinishJudge.iflashc % 40) / 20f * 0.75f + 0.25f, (Game_FinishJudge.iflashc % 40) / 20f * 0.75f + 0.25f, (Game_FinishJudge.iflashc % 40) / 20f * 0.75f + 0.25f, 1f);
 				}
 				else
 				{
-					this.dfitemSR[0].color = new Color(0.75f - (float)(Game_FinishJudge.iflashc % 40 - 20) / 20f * 0.75f + 0.25f, 0.75f - (float)(Game_FinishJudge.iflashc % 40 - 20) / 20f * 0.75f + 0.25f, 0.75f - (float)(Game_FinishJudge.iflashc % 40 - 20) / 20f * 0.75f + 0.25f, 1f);
+					this.dfitemSR[0].color = new Color(0.75f - (Game_FinishJudge.iflashc % 40 - 20) / 20f * 0.75f + 0.25f, 0.75f - (Game_FinishJudge.iflashc % 40 - 20) / 20f * 0.75f + 0.25f, 0.75f - (Game_FinishJudge.iflashc % 40 - 20) / 20f * 0.75f + 0.25f, 1f);
 				}
 			}
 		}
@@ -199,7 +197,7 @@ public class Game_FinishJudge : MonoBehaviour
 			}
 			if (Game_FinishJudge.clearc <= 0 && !FadeChange.isFadeOut)
 			{
-				UnityEngine.Object.DontDestroyOnLoad(GameObject.Find("SoundManager"));
+				DontDestroyOnLoad(GameObject.Find("SoundManager"));
 				this.soundM.bgmStop();
 				Game_FinishJudge.contc = -1;
 				if (Game_FinishJudge.endinged)
@@ -229,7 +227,7 @@ public class Game_FinishJudge : MonoBehaviour
 		}
 		else if (Game_FinishJudge.gamef == 3 && !FadeChange.isFadeOut)
 		{
-			UnityEngine.Object.DontDestroyOnLoad(GameObject.Find("SoundManager"));
+			DontDestroyOnLoad(GameObject.Find("SoundManager"));
 			this.soundM.bgmStop();
 			Game_FinishJudge.contc++;
 			for (int j = 0; j < 2; j++)
@@ -284,8 +282,8 @@ public class Game_FinishJudge : MonoBehaviour
 			{
 				this.mylifeSR[num * 3 + j].enabled = true;
 			}
-			this.mylifeSR[num * 3].size = new Vector2((float)Mathf.Min(Mathf.Max(0, Game_FinishJudge.mylife[num] - 2), 9) * 8f, 16f);
-			this.mylifeSR[num * 3 + 2].transform.localPosition = new Vector3((float)Mathf.Min(Mathf.Max(0, Game_FinishJudge.mylife[num] - 2), 9) * 8f, 0f);
+			this.mylifeSR[num * 3].size = new Vector2(Mathf.Min(Mathf.Max(0, Game_FinishJudge.mylife[num] - 2), 9) * 8f, 16f);
+			this.mylifeSR[num * 3 + 2].transform.localPosition = new Vector3(Mathf.Min(Mathf.Max(0, Game_FinishJudge.mylife[num] - 2), 9) * 8f, 0f);
 		}
 		else if (num == 2 || num == 3)
 		{
@@ -301,12 +299,12 @@ public class Game_FinishJudge : MonoBehaviour
 			{
 				this.myblasterSR[(num - 2) * 3 + l].enabled = true;
 			}
-			this.myblasterSR[(num - 2) * 3].size = new Vector2((float)Mathf.Min(Mathf.Max(0, Game_FinishJudge.myblaster[num - 2] - 1), 9) * 8f, 16f);
-			this.myblasterSR[(num - 2) * 3 + 2].transform.localPosition = new Vector3((float)Mathf.Min(Mathf.Max(0, Game_FinishJudge.myblaster[num - 2] - 1), 9) * 8f, 0f);
+			this.myblasterSR[(num - 2) * 3].size = new Vector2(Mathf.Min(Mathf.Max(0, Game_FinishJudge.myblaster[num - 2] - 1), 9) * 8f, 16f);
+			this.myblasterSR[(num - 2) * 3 + 2].transform.localPosition = new Vector3(Mathf.Min(Mathf.Max(0, Game_FinishJudge.myblaster[num - 2] - 1), 9) * 8f, 0f);
 		}
 		else if (num == 4)
 		{
-			this.dfguageSR.size = new Vector2((float)Mathf.Min(Mathf.Max(0, Game_FinishJudge.dfguage), 27) * 8f, 16f);
+			this.dfguageSR.size = new Vector2(Mathf.Min(Mathf.Max(0, Game_FinishJudge.dfguage), 27) * 8f, 16f);
 			if (Game_FinishJudge.dfitem == 9)
 			{
 				this.dfitemSR[1].sprite = this.stChr[5];

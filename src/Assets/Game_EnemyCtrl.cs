@@ -2354,7 +2354,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
                         if((int)ena[3] / 3 == 0) n = (int)ena[4] / 3 + 84;
                         else                          n = 48 - (int)ena[4] / 3 + 84;
 
-                        switch(Mathf.FloorToInt(((enlife - 1) / (float)675) * 5)) {
+                        switch(Mathf.FloorToInt(((enlife - 1) / 675f) * 5)) {
                             case 4:
                                 enpEB.EnemyBorn(-1, 19, enx, eny, null, new float[] { 0, n % 48, 1.5f });
                                 break;

@@ -24,7 +24,7 @@ public class TitleSel_EnemyCtrl : MonoBehaviour
 
     void Start()
     {
-        soundM = (GameObject.Find("SoundManager")).GetComponent<SoundManager>();
+        soundM = GameObject.Find("SoundManager").GetComponent<SoundManager>();
         GetComponent<SpriteRenderer>().sprite = Chr[0];
 
         envx = Random.Range(-7, 8) * 0.125f;
@@ -62,11 +62,11 @@ public class TitleSel_EnemyCtrl : MonoBehaviour
         {
             if (Input.GetMouseButtonDown(0))
             {
-                tp = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                tp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             }
             else
             {
-                tp = (Vector2)SelectCircleCtrl.SelectCirclePosition();
+                tp = SelectCircleCtrl.SelectCirclePosition();
             }
             col = Physics2D.OverlapPoint(tp, ckLM[0]);
             if (!col)

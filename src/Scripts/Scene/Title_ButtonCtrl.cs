@@ -69,7 +69,7 @@ public class Title_ButtonCtrl : MonoBehaviour
         mySR[0] = GameObject.Find("Tadoru").GetComponent<SpriteRenderer>();
         mySR[1] = GameObject.Find("Rei").GetComponent<SpriteRenderer>();
 
-        soundM = (GameObject.Find("SoundManager")).GetComponent<SoundManager>();
+        soundM = GameObject.Find("SoundManager").GetComponent<SoundManager>();
         if (!soundM.bgmCheck())
         {
             soundM.bgmPlay(0, 0.25f * bgmvol);
@@ -110,7 +110,7 @@ public class Title_ButtonCtrl : MonoBehaviour
             }
             else if (Input.GetMouseButtonDown(0))
             {
-                tp = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                tp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 col = Physics2D.OverlapPoint(tp);
                 if (!col)
                 {

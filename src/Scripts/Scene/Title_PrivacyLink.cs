@@ -9,7 +9,7 @@ public class Title_PrivacyLink : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            tp = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            tp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             col = Physics2D.OverlapPoint(tp);
             if (col != null && col.gameObject == gameObject)
             {
